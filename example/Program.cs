@@ -77,16 +77,17 @@ public static class Program
 
     static string Shoot(int count)
     {
+        int missed = 0;
         for (int i = 0; i < count; i++)
         {
             var enemy = Engine.Objects(false).Find(o => o.activeInHierarchy && o.GetComponent<EnemyScript>() != null);
-            if (enemy == null) return "no enemy to shoot after " + i + " bullets\n";
             var bullet = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Bullet", typeof(GameObject)));
-            Engine.Collide(enemy, bullet.AddComponent<Collider>());
+            if (enemy != null) Engine.Collide(enemy, bullet.AddComponent<Collider>());
+            else missed++;
             UnityEngine.Object.Destroy(bullet);
             Engine.Frame();
         }
-        return "";
+        return missed == 0 ? "" : missed + " of " + count + " bullets found no enemy\n";
     }
 
     static string Show()

@@ -349,6 +349,10 @@ public class GameOptionsManager : MonoBehaviour {
 	public void HandleOnAdLeavingApplication(object sender, System.EventArgs args){
 	}
 
+	void OnDestroy () {
+		rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
+	}
+
 	//=============
 
 

@@ -19,6 +19,23 @@ static class Game
         Program.Start(prefsFile);
     }
 
+    /// <summary>A new run, through the loading screen to the main menu.</summary>
+    public static void Menu()
+    {
+        Start();
+        Do("wait 5");
+    }
+
+    /// <summary>A new run, from the level list into level N, unlocked for it.</summary>
+    public static TimeManager Level(int level)
+    {
+        Menu();
+        PlayerPrefs.SetString("level" + level + "Unlocked", "true");
+        Do("click PlayButton", "wait 1", "click Level" + level, "wait 0.3");
+        Assert.Equal("Scene" + level, Engine.SceneName);
+        return Find("TimeManager").GetComponent<TimeManager>();
+    }
+
     public static string Do(params string[] commands)
     {
         var output = "";
@@ -33,4 +50,10 @@ static class Game
     public static bool Shown(string name) => Find(name)?.activeInHierarchy == true;
 
     public static string Trigger(string name) => Get<Animator>(name).LastTrigger;
+
+    public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
+
+    public static string Sprite(string name) => Get<UnityEngine.UI.Image>(name).sprite?.name;
+
+    public static bool Playing(string name) => Get<AudioSource>(name).isPlaying;
 }
