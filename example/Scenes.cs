@@ -13,6 +13,8 @@ public static class Scenes
     public static readonly List<(GameObject button, MonoBehaviour target, string method, int? id)> Buttons =
         new List<(GameObject, MonoBehaviour, string, int?)>();
 
+    // Each level's wave sizes: the totals the code counts, every wave larger than the count at which
+    // its manager starts the next one.
     static readonly int[][] Waves =
     {
         new[] { 5 }, new[] { 5, 5 }, new[] { 5, 5, 5 }, new[] { 5, 5, 5, 5 }, new[] { 6, 6, 6 }, new[] { 6, 6, 6 },

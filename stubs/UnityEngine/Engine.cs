@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
+        internal static bool HasScene(string name) => scenes.ContainsKey(name);
 
         /// <summary>Ends the current run: every object is destroyed, and PlayerPrefs come from the file (null: memory).</summary>
         public static void Reset(string prefsFile)
