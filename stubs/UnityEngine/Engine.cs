@@ -21,7 +21,7 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>The live objects of the loaded scene, or those kept across loads, in creation order.</summary>
-        public static List<GameObject> Objects(bool kept) => objects.FindAll(o => o.kept == kept && !o.destroyed);
+        public static List<GameObject> Objects(bool kept) => objects.FindAll(o => o.kept == kept);
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
@@ -142,8 +142,7 @@ namespace UnityEngine
         // Start runs once, before the first other message of an active script.
         static void Send(MonoBehaviour behaviour, string message, params object[] args)
         {
-            var gameObject = behaviour.gameObject;
-            if (gameObject.destroyed || !gameObject.activeInHierarchy || !gameObject.components.Contains(behaviour)) return;
+            if (!behaviour.gameObject.activeInHierarchy) return;
             if (!behaviour.started)
             {
                 behaviour.started = true;

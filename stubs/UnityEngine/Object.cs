@@ -71,7 +71,7 @@ namespace UnityEngine
         public Component GetComponent(System.Type type) => components.Find(type.IsInstanceOfType);
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.objects.FindAll(o => !o.destroyed && o.tag == tag && o.activeInHierarchy).ToArray();
+            Engine.objects.FindAll(o => o.tag == tag && o.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
