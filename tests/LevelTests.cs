@@ -219,6 +219,7 @@ public class LevelTests
         Assert.True(TimeManager.banner.Shown);
         Game.Do("wait 0.3");
         Assert.True(Game.Shown("timesUpPanel"));
+        Assert.Equal("00", Game.Text("timeSecondsText"));
         Assert.True(Game.Shown("backgroundPanel"));
         Assert.False(Game.Find("star1").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentStars"));

@@ -107,8 +107,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        /// <summary>Rounds to the nearest whole number, halves to even.</summary>
-        public static float Round(float f) => (float)Math.Round(f);
+        /// <summary>Rounds to the nearest whole number, halves to even. A zero comes back as plain 0,
+        /// as .NET prints negative zero as "-0" where the engine's runtime prints "0".</summary>
+        public static float Round(float f) => (float)Math.Round(f) + 0f;
     }
 
     public static class Random
