@@ -24,7 +24,7 @@ public class Level11ShipsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("CurrentLevel") == 11)
         {
-            if (GameObject.FindGameObjectsWithTag("Level11Ships1").Length == 5 && test == 0)
+            if (GameObject.FindGameObjectsWithTag("Level11Ships1").Length <= 5 && test == 0)
             {
                 Debug.Log("Test1: " + test);
                 for (int i = 0; i < level11Ships2.Length; i++)
@@ -43,7 +43,7 @@ public class Level11ShipsManager : MonoBehaviour
                 }
                 test = 2;
             }
-            if (GameObject.FindGameObjectsWithTag("Level11Ships3").Length == 5 && test == 2)
+            if (GameObject.FindGameObjectsWithTag("Level11Ships3").Length <= 5 && test == 2)
             {
                 Debug.Log("Test4: " + test);
                 for (int i = 0; i < level11Ships4.Length; i++)

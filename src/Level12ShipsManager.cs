@@ -28,7 +28,7 @@ public class Level12ShipsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("CurrentLevel") == 12)
         {
-            if (GameObject.FindGameObjectsWithTag("Level12Ships1").Length == 5 && test == 0)
+            if (GameObject.FindGameObjectsWithTag("Level12Ships1").Length <= 5 && test == 0)
             {
                 Debug.Log("Test1: " + test);
                 for (int i = 0; i < level12Ships2.Length; i++)
@@ -47,7 +47,7 @@ public class Level12ShipsManager : MonoBehaviour
                 }
                 test = 2;
             }
-            if (GameObject.FindGameObjectsWithTag("Level12Ships3").Length == 5 && test == 2)
+            if (GameObject.FindGameObjectsWithTag("Level12Ships3").Length <= 5 && test == 2)
             {
                 Debug.Log("Test4: " + test);
                 for (int i = 0; i < level12Ships4.Length; i++)
@@ -65,7 +65,7 @@ public class Level12ShipsManager : MonoBehaviour
                 }
                 test = 4;
             }
-            if (GameObject.FindGameObjectsWithTag("Level12Ships5").Length == 5 && test == 4)
+            if (GameObject.FindGameObjectsWithTag("Level12Ships5").Length <= 5 && test == 4)
             {
                 Debug.Log("Test4: " + test);
                 for (int i = 0; i < level12Ships6.Length; i++)
@@ -83,7 +83,7 @@ public class Level12ShipsManager : MonoBehaviour
                 }
                 test = 6;
             }
-            if (GameObject.FindGameObjectsWithTag("Level12Ships7").Length == 5 && test == 6)
+            if (GameObject.FindGameObjectsWithTag("Level12Ships7").Length <= 5 && test == 6)
             {
                 Debug.Log("Test4: " + test);
                 for (int i = 0; i < level12Ships8.Length; i++)

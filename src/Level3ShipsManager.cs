@@ -20,7 +20,7 @@ public class Level3ShipsManager : MonoBehaviour
                 test = 1;
                 Debug.Log("Test2: " + test);
             }
-            if (GameObject.FindGameObjectsWithTag("Level3Ships2").Length == 1 && test == 1)
+            if (GameObject.FindGameObjectsWithTag("Level3Ships2").Length <= 1 && test == 1)
             {
                 Debug.Log("Test3: " + test);
                 for (int i = 0; i < level3Ships3.Length; i++)

@@ -40,7 +40,7 @@ public class Level4ShipsManager : MonoBehaviour
                 }
                 test = 2;
             }
-            if (GameObject.FindGameObjectsWithTag("Level4Ships3").Length == 1 && test == 2)
+            if (GameObject.FindGameObjectsWithTag("Level4Ships3").Length <= 1 && test == 2)
             {
                 for (int i = 0; i < level4Ships4.Length; i++)
                 {

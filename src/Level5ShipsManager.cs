@@ -24,7 +24,7 @@ public class Level5ShipsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("CurrentLevel") == 5)
         {
-            if (GameObject.FindGameObjectsWithTag("Level5Ships1").Length == 1 && test == 0)
+            if (GameObject.FindGameObjectsWithTag("Level5Ships1").Length <= 1 && test == 0)
             {
                 Debug.Log("Test1: " + test);
                 for (int i = 0; i < level5Ships2.Length; i++)
@@ -34,7 +34,7 @@ public class Level5ShipsManager : MonoBehaviour
                 test = 1;
                 Debug.Log("Test2: " + test);
             }
-            if (GameObject.FindGameObjectsWithTag("Level5Ships2").Length == 2 && test == 1)
+            if (GameObject.FindGameObjectsWithTag("Level5Ships2").Length <= 2 && test == 1)
             {
                 Debug.Log("Test3: " + test);
                 for (int i = 0; i < level5Ships3.Length; i++)

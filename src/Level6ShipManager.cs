@@ -23,7 +23,7 @@ public class Level6ShipManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("CurrentLevel") == 6)
         {
-            if (GameObject.FindGameObjectsWithTag("Level6Ships1").Length == 1 && test == 0)
+            if (GameObject.FindGameObjectsWithTag("Level6Ships1").Length <= 1 && test == 0)
             {
                 Debug.Log("Test1: " + test);
                 for (int i = 0; i < level6Ships2.Length; i++)
@@ -33,7 +33,7 @@ public class Level6ShipManager : MonoBehaviour
                 test = 1;
                 Debug.Log("Test2: " + test);
             }
-            if (GameObject.FindGameObjectsWithTag("Level6Ships2").Length == 2 && test == 1)
+            if (GameObject.FindGameObjectsWithTag("Level6Ships2").Length <= 2 && test == 1)
             {
                 Debug.Log("Test3: " + test);
                 for (int i = 0; i < level6Ships3.Length; i++)

@@ -147,7 +147,7 @@ public class TimeManager : MonoBehaviour
                     star2.SetActive(true);
                     star3.SetActive(true);
                 }
-                else if (timeSpent >= star2Num && timeSpent < star1Num)
+                else if (timeSpent > star3Num && timeSpent < star1Num)
                 {
                     numberStars = 2;
                     PlayerPrefs.SetInt("CurrentStars", numberStars);

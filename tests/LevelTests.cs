@@ -41,7 +41,7 @@ public class LevelTests
 
     [Theory]
     [InlineData(20, 3)]
-    [InlineData(35, 2)]
+    [InlineData(26, 2)]
     [InlineData(50, 1)]
     public void StarsFollowTheTimeSpentAtVictory(int seconds, int stars)
     {
@@ -163,6 +163,21 @@ public class LevelTests
             Game.Do("click NextLevelButton", "wait 0.02");
         }
         Assert.Equal("Scene12", Engine.SceneName);
+    }
+
+    [Fact]
+    public void AWaveStartsWhenTwoShipsOfTheWaveBeforeGoDownInOneStep()
+    {
+        Game.Level(11);
+        var bullet = new GameObject("Bullet(Clone)").AddComponent<Collider>();
+        Game.Do("shoot 3", "wait 0.04");
+        foreach (var enemy in new[] { Game.Get<EnemyScript>("enemy3"), Game.Get<EnemyScript>("enemy4") })
+        {
+            while (enemy.lifes > 0) Engine.Collide(enemy.gameObject, bullet);
+        }
+        Game.Do("wait 0.04");
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("Level11Ships1").Length);
+        Assert.Equal(7, GameObject.FindGameObjectsWithTag("Level11Ships2").Length);
     }
 
     [Fact]
