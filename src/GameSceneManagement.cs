@@ -43,6 +43,7 @@ public class GameSceneManagement : MonoBehaviour {
 			panelSound.GetComponent <AudioSource>().Play ();
 		}
 		pauseMenuAnimator.SetTrigger ("PauseMenuTrue");
+		StopAllCoroutines();
 		backgroundPanel.SetActive (true);
 	}
 

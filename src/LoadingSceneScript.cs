@@ -181,6 +181,7 @@ public class LoadingSceneScript : MonoBehaviour
         } else
         {
             StartCoroutine(LoadingTime());
+            enabled = false;
         }
 
         loadingBar.GetComponent<Image>().fillAmount = currentAmount / 100;

@@ -267,6 +267,7 @@ public class TimeManager : MonoBehaviour
     public void InterstitialAds()
     {
         string interstitialString = "ca-app-pub-0000000000000000/1111111111";
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(interstitialString);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
@@ -279,6 +280,10 @@ public class TimeManager : MonoBehaviour
             interstitial.Show();
         }
         else InterstitialAds();
+    }
+    private void OnDestroy()
+    {
+        interstitial.Destroy();
     }
 //------------------------------------------------------------------------------------
 

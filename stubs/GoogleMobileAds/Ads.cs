@@ -70,6 +70,8 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Debug.Log("Interstitial ad shown");
         }
+
+        public void Destroy() => loaded = false;
     }
 
     public class RewardBasedVideoAd

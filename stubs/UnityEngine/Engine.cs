@@ -82,6 +82,8 @@ namespace UnityEngine
             }
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
+
         internal static void Advance(Coroutine coroutine)
         {
             try
@@ -142,7 +144,7 @@ namespace UnityEngine
         // Start runs once, before the first other message of an active script.
         static void Send(MonoBehaviour behaviour, string message, params object[] args)
         {
-            if (!behaviour.gameObject.activeInHierarchy) return;
+            if (!behaviour.gameObject.activeInHierarchy || !behaviour.enabled) return;
             if (!behaviour.started)
             {
                 behaviour.started = true;

@@ -133,6 +133,8 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        // A disabled script gets no more messages; its coroutines go on, as on the engine.
+        public bool enabled = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -140,6 +142,8 @@ namespace UnityEngine
             Engine.Advance(coroutine);
             return coroutine;
         }
+
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
     public class Coroutine
