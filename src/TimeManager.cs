@@ -120,21 +120,21 @@ public class TimeManager : MonoBehaviour
 
                 timeSpent += Time.deltaTime;
 
-                int floatToInt;
+                int minutesInt;
                 // Casts before dividing, so this is whole minutes elapsed. For example, timeSpent
                 // 75.4 gives 1 minute and 15 seconds, shown as "01:15".
-                floatToInt = (int)timeSpent / 60;
+                minutesInt = (int)timeSpent / 60;
 
                 int secondsInt;
-                secondsInt = (int)timeSpent - floatToInt * 60;
+                secondsInt = (int)timeSpent - minutesInt * 60;
 
                 if (secondsInt <= 9)
                 {
-                    timeSpentText.text = "0" + floatToInt.ToString() + ":0" + secondsInt.ToString();
+                    timeSpentText.text = "0" + minutesInt.ToString() + ":0" + secondsInt.ToString();
                 }
                 else
                 {
-                    timeSpentText.text = "0" + floatToInt.ToString() + ":" + secondsInt.ToString();
+                    timeSpentText.text = "0" + minutesInt.ToString() + ":" + secondsInt.ToString();
                 }
 
                 //stars
@@ -531,8 +531,8 @@ public class TimeManager : MonoBehaviour
         PlayerPrefs.SetInt("ShipsDestroyed", 0);                                                // Stavlja broj skupljenih novcica i letelica na 0
         PlayerPrefs.SetInt("CoinsGained", 0);
 
-        var NSL = "level" + PlayerPrefs.GetInt("CurrentLevel") + "Ships";
-        shipsNumber = PlayerPrefs.GetInt(NSL);
+        var shipsNumberString = "level" + PlayerPrefs.GetInt("CurrentLevel") + "Ships";
+        shipsNumber = PlayerPrefs.GetInt(shipsNumberString);
         spaceShipDestroyed.text = "0/" + shipsNumber.ToString();
         shipsNumberText.text = "0/" + shipsNumber.ToString();
         coinsNumberText.text = "0";
