@@ -194,7 +194,7 @@ public class TimeManager : MonoBehaviour
                     timeMinutesText.text = "0" + timeMinutesNum.ToString();
                     // Restarts the seconds at 59.5 for the next minute; the display shows the
                     // rounded value.
-                    timeSecondsNum = (float)59.5;
+                    timeSecondsNum = 59.5f;
                 }
                 else
                 {
