@@ -33,13 +33,13 @@ public class LevelManagerScript : MonoBehaviour
 
     void Start()
     {
-		int ab = 2;
+		int unlockLevelNumber = 2;
 
 		for (int a = 0; a < levels.Length; a++)
 		{
 
     		// create a unique key name based on loop variable
-    		string keyName = "level" + ab + "Unlocked"; // Unique key name for PlayerPrefs
+    		string keyName = "level" + unlockLevelNumber + "Unlocked"; // Unique key name for PlayerPrefs
     		
     		if (PlayerPrefs.GetString(keyName) == "true")
 			{
@@ -47,18 +47,18 @@ public class LevelManagerScript : MonoBehaviour
                 levels[a].SetActive(true);
 			}
 
-    		ab++;
+    		unlockLevelNumber++;
 		}
         //STARS
 
         //LEVEL STARS
 
-        int cd = 1;
+        int starsLevelNumber = 1;
 
         for (int c = 0; c < StarsImages.Length; c++)
         {
             // create a unique key name based on loop variable
-            string keyStarName = "level" + cd + "Stars"; // Unique key name for PlayerPrefs
+            string keyStarName = "level" + starsLevelNumber + "Stars"; // Unique key name for PlayerPrefs
 
             if (PlayerPrefs.GetInt(keyStarName) == 0)
             {
@@ -77,7 +77,7 @@ public class LevelManagerScript : MonoBehaviour
                 StarsImages[c].GetComponent<Image>().sprite = stars3;
             }
 
-            cd++;
+            starsLevelNumber++;
         }
 
         if (PlayerPrefs.GetInt("level1Stars") == 0)
